@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Scene load and unload hooks that only write to the log.
@@ -7,6 +8,8 @@ public class CleanerScript : MonoBehaviour {
 
     private void OnEnable()
     {
+        SceneManager.sceneLoaded += (scene, mode) => SceneLoaded();
+        SceneManager.sceneUnloaded += scene => SceneUnloaded();
     }
 
     void CleanNewGameObjects()

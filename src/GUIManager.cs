@@ -3,7 +3,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
 using System;
-using com.spacepuppy.rt;
 
 /// <summary>
 /// Scene-wide entry point that forwards show and hide calls to the individual panels.
@@ -112,7 +111,11 @@ public class GUIManager : MonoBehaviour
 
     public void HideAllPanels()
     {
-
+        allPanels = new List<GenericPanel>(GetComponentsInChildren<GenericPanel>(true));
+        foreach (GenericPanel panel in allPanels)
+        {
+            panel.HidePanel();
+        }
     }
 
     public void ShowWasherPanel()

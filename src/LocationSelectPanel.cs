@@ -10,6 +10,7 @@ public class LocationSelectPanel : MonoBehaviour
 
 		public void EnableConfirmButton ()
 	{
+		confirmButton.interactable = true;
 	}
 
 	// Use this for initialization

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.Experimental.PlayerLoop;
 
 public class PropMessenger : MonoBehaviour
 {

@@ -1,0 +1,8 @@
+/// <summary>
+/// What every panel listed in PanelManagerFacade answers.
+/// </summary>
+public interface PanelManagerInterface
+{
+    string GetName();
+    bool IsActive();
+}

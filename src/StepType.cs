@@ -1,0 +1,6 @@
+public enum StepType
+{
+    Swipe,
+    DragAndDrop,
+    Tap
+}
