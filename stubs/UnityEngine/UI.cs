@@ -62,9 +62,9 @@ namespace UnityEngine.UI
 
     public class Toggle : Selectable
     {
-        bool on;
+        bool ticked;
         public UnityEvent<bool> onValueChanged = new UnityEvent<bool>();
-        public bool isOn { get => on; set { if (on == value) return; on = value; onValueChanged.Invoke(value); } }
+        public bool isOn { get => ticked; set { if (ticked == value) return; ticked = value; onValueChanged.Invoke(value); } }
     }
 
     public class InputField : Selectable
