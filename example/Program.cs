@@ -92,7 +92,8 @@ public static class Program
     {
         string s = "State: " + GameManager.Instance.GetState() + " (last event " + GameManager.Instance.GetLastEvent() + ")";
         string[] panels = UnityEngine.Object.FindObjectsOfType<GenericPanel>().Select(p => p.GetName())
-            .Concat(UnityEngine.Object.FindObjectsOfType<LocationSelectPanel>().Select(p => p.name)).ToArray();
+            .Concat(UnityEngine.Object.FindObjectsOfType<LocationSelectPanel>().Select(p => p.name))
+            .Concat(new[] { GameObject.Find("InfoPanel") }.Where(g => g != null).Select(g => g.name)).ToArray();
         s += "\nActive panels: " + string.Join(", ", panels);
         GameObject probe = GameObject.Find("GeneralReflectionProbe");
         s += "\nReflection probe: " + (probe != null ? "on" : "off");

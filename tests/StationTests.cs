@@ -29,6 +29,7 @@ public class StationTests : AppTest
         Assert.Equal("S2", GameObject.FindGameObjectWithTag("FridgeParent").transform.parent.name);
 
         new GameObject();
+        Gui.ShowProductBrowsingPanel();
         Run("click BackButtonHardExit");
         Assert.True(Game.IsIn(GameState.Main_Menu));
         Assert.True(Gui.mainMenuPanel.mainMenuCamera.enabled);
