@@ -53,7 +53,6 @@ namespace UnityEngine
         internal bool selfActive = true;
         internal string scene;
         public string tag = "Untagged";
-        public int layer;
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name)
@@ -68,7 +67,6 @@ namespace UnityEngine
         public GameObject gameObject => this;
         public bool activeSelf => selfActive;
         public bool activeInHierarchy => !destroyed && selfActive && (t.parent == null || t.parent.gameObject.activeInHierarchy);
-        public bool CompareTag(string tag) => this.tag == tag;
 
         public void SetActive(bool value)
         {
@@ -99,7 +97,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
         public Component GetComponent(Type type) => All().FirstOrDefault(type.IsInstanceOfType);
-        public T[] GetComponents<T>() => All().OfType<T>().ToArray();
         public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
         public Component GetComponentInChildren(Type type, bool includeInactive = false) =>
             Tree(includeInactive).SelectMany(g => g.All()).FirstOrDefault(type.IsInstanceOfType);
@@ -115,8 +112,7 @@ namespace UnityEngine
         }
 
         public static GameObject Find(string name) => Engine.objects.FirstOrDefault(g => g.name == name && g.activeInHierarchy);
-        public static GameObject FindGameObjectWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
-        public static GameObject[] FindGameObjectsWithTag(string tag) => Engine.objects.Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
+        public static GameObject FindGameObjectWithTag(string tag) => Engine.objects.FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
 
         public void SendMessage(string method, object value = null)
         {
@@ -131,11 +127,8 @@ namespace UnityEngine
         public Transform transform => go.t;
         public override string name { get => go.name; set => go.name = value; }
         public string tag { get => go.tag; set => go.tag = value; }
-        public bool CompareTag(string tag) => go.tag == tag;
         public T GetComponent<T>() => go.GetComponent<T>();
-        public Component GetComponent(Type type) => go.GetComponent(type);
         public T GetComponentInChildren<T>(bool includeInactive = false) => go.GetComponentInChildren<T>(includeInactive);
-        public Component GetComponentInChildren(Type type, bool includeInactive = false) => go.GetComponentInChildren(type, includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
         public void SendMessage(string method, object value = null) => go.SendMessage(method, value);
     }
@@ -160,8 +153,6 @@ namespace UnityEngine
     {
         internal bool awoken, started, onEnabled;
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
-        public void StopCoroutine(Coroutine c) { if (c != null) c.done = true; }
-        public void StopAllCoroutines() { foreach (Coroutine c in Engine.coroutines.Where(c => c.owner == this)) c.done = true; }
         public static void print(object message) => Debug.Log(message);
     }
 
@@ -184,19 +175,15 @@ namespace UnityEngine
 
         public Transform parent { get => p; set => SetParent(value); }
         public Transform root => p == null ? this : p.root;
-        public int childCount => children.Count;
-        public Transform GetChild(int i) => children[i];
-        public Transform Find(string name) => children.FirstOrDefault(c => c.name == name);
         public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
 
-        // Rotation is kept but not applied to positions: a plain stand-in for the scene graph.
+        // Rotation is kept but not applied: a plain stand-in for the scene graph.
         public Vector3 lossyScale => p == null ? localScale : Vector3.Scale(p.lossyScale, localScale);
         public Vector3 position
         {
             get => p == null ? localPosition : p.position + Vector3.Scale(p.lossyScale, localPosition);
             set { Vector3 s = p == null ? Vector3.one : p.lossyScale; Vector3 d = p == null ? value : value - p.position; localPosition = new Vector3(d.x / s.x, d.y / s.y, d.z / s.z); }
         }
-        public Quaternion rotation { get => p == null ? localRotation : p.rotation * localRotation; set => localRotation = value; }
 
         public void SetParent(Transform parent) => SetParent(parent, true);
         public void SetParent(Transform parent, bool worldPositionStays)
@@ -219,7 +206,6 @@ namespace UnityEngine
     public class RectTransform : Transform
     {
         public Vector2 sizeDelta;
-        public Vector2 anchoredPosition;
     }
 
     /// <summary>The host's side of the engine: frames, messages, coroutines, object lifetimes.</summary>
@@ -326,7 +312,7 @@ namespace UnityEngine
 
         static GameObject Copy(GameObject src, Dictionary<Object, Object> map)
         {
-            var g = new GameObject(src.name) { tag = src.tag, selfActive = src.selfActive, layer = src.layer };
+            var g = new GameObject(src.name) { tag = src.tag, selfActive = src.selfActive };
             if (src.t is RectTransform r) g.AddComponent<RectTransform>().sizeDelta = r.sizeDelta;
             g.t.localPosition = src.t.localPosition; g.t.localScale = src.t.localScale; g.t.localRotation = src.t.localRotation;
             map[src] = g; map[src.t] = g.t;

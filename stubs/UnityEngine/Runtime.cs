@@ -11,7 +11,6 @@ namespace UnityEngine
     {
         public static float time => Engine.time;
         public static float deltaTime => Engine.FrameTime;
-        public static int frameCount => Engine.frame;
     }
 
     public static class Screen
@@ -33,24 +32,23 @@ namespace UnityEngine
     {
         static readonly List<Touch> touchList = new List<Touch>();
         static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
-        static bool mouseDown;
         public static Touch[] touches => touchList.ToArray();
         public static int touchCount => touchList.Count;
-        public static Vector3 mousePosition { get; private set; }
-        public static bool GetMouseButtonDown(int button) => button == 0 && mouseDown;
+        // The host gives touches, not mouse clicks.
+        public static Vector3 mousePosition => Vector3.zero;
+        public static bool GetMouseButtonDown(int button) => false;
         public static bool GetKeyDown(KeyCode key) => keys.Contains(key);
 
         // The host's side: input for the next frame.
         public static void AddTouch(Vector2 position) => touchList.Add(new Touch { fingerId = touchList.Count, position = position, phase = TouchPhase.Began });
-        public static void Click(Vector2 position) { mouseDown = true; mousePosition = position; }
         public static void PressKey(KeyCode key) => keys.Add(key);
-        internal static void EndFrame() { touchList.Clear(); keys.Clear(); mouseDown = false; }
+        internal static void EndFrame() { touchList.Clear(); keys.Clear(); }
     }
 
     /// <summary>A pinhole camera looking along +z from its position.</summary>
     public class Camera : Behaviour
     {
-        public static Camera main => Object.FindObjectsOfType<Camera>().FirstOrDefault(c => c.enabled && c.CompareTag("MainCamera"));
+        public static Camera main => Object.FindObjectsOfType<Camera>().FirstOrDefault(c => c.enabled && c.tag == "MainCamera");
         public Ray ScreenPointToRay(Vector3 p) =>
             new Ray(transform.position, new Vector3((p.x - Screen.width / 2f) / Screen.height, (p.y - Screen.height / 2f) / Screen.height, 1));
         public Vector3 WorldToScreenPoint(Vector3 w)
@@ -119,7 +117,6 @@ namespace UnityEngine
         public bool enabled = true;
         public Material material;
         public Material[] materials = new Material[0];
-        public Material sharedMaterial { get => material; set => material = value; }
     }
 
     public class MeshRenderer : Renderer { }
@@ -129,8 +126,6 @@ namespace UnityEngine
     public struct AnimatorStateInfo
     {
         public float length;
-        public bool IsName(string name) => this.name == name;
-        internal string name;
     }
 
     public class StateMachineBehaviour : ScriptableObject
@@ -153,7 +148,7 @@ namespace UnityEngine
         {
             if (!isActiveAndEnabled || !states.TryGetValue(trigger, out State s)) return;
             Debug.Log("[Animator] " + name + " plays " + trigger);
-            var info = new AnimatorStateInfo { length = s.length, name = trigger };
+            var info = new AnimatorStateInfo { length = s.length };
             s.behaviour?.OnStateEnter(this, info, 0);
             Engine.After(s.length, () =>
             {
@@ -163,7 +158,6 @@ namespace UnityEngine
             });
         }
 
-        public void ResetTrigger(string trigger) { }
     }
 
     public class AudioClip : Object
@@ -177,18 +171,17 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public bool loop;
-        public bool isPlaying { get; private set; }
+        bool playing;
         public void Play()
         {
-            isPlaying = clip != null;
+            playing = clip != null;
             Debug.Log("[Audio] " + name + " plays " + (clip ? clip.name : "nothing"));
         }
         public void PlayOneShot(AudioClip c) => Debug.Log("[Audio] " + name + " plays " + (c ? c.name : "nothing"));
         public void Stop()
         {
-            if (isPlaying) Debug.Log("[Audio] " + name + " stops");
-            isPlaying = false;
+            if (playing) Debug.Log("[Audio] " + name + " stops");
+            playing = false;
         }
     }
 
@@ -261,7 +254,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Console.WriteLine(message);
-        public static void LogWarning(object message) => Console.WriteLine("Warning: " + message);
         public static void LogError(object message) => Console.WriteLine("Error: " + message);
         public static void Break() { }
     }

@@ -13,15 +13,12 @@ namespace UnityEngine.SceneManagement
         public string name { get; internal set; }
     }
 
-    public class AsyncOperation : YieldInstruction
-    {
-        public bool isDone { get; internal set; }
-    }
+    public class AsyncOperation : YieldInstruction { }
 
     public static class SceneManager
     {
         static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>();
-        static readonly List<(string name, LoadSceneMode mode, AsyncOperation op)> queued = new List<(string, LoadSceneMode, AsyncOperation)>();
+        static readonly List<(string name, LoadSceneMode mode)> queued = new List<(string, LoadSceneMode)>();
         public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
         public static event UnityAction<Scene> sceneUnloaded;
 
@@ -48,9 +45,8 @@ namespace UnityEngine.SceneManagement
 
         public static AsyncOperation LoadSceneAsync(string name, LoadSceneMode mode = LoadSceneMode.Single)
         {
-            var op = new AsyncOperation();
-            queued.Add((name, mode, op));
-            return op;
+            queued.Add((name, mode));
+            return new AsyncOperation();
         }
 
         [Obsolete("Use SceneManager.UnloadSceneAsync.")]
@@ -65,11 +61,10 @@ namespace UnityEngine.SceneManagement
 
         internal static void LoadQueued()
         {
-            foreach ((string name, LoadSceneMode mode, AsyncOperation op) q in queued.ToList())
+            foreach ((string name, LoadSceneMode mode) q in queued.ToList())
             {
                 queued.Remove(q);
                 LoadScene(q.name, q.mode);
-                q.op.isDone = true;
             }
         }
 
