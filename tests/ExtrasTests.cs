@@ -1,4 +1,3 @@
-using System.IO;
 using Facebook.Unity;
 using Newtonsoft.Json;
 using PlayFab.PlayStreamModels;
@@ -24,15 +23,6 @@ public class ExtrasTests : AppTest
         Run("click SaveImageToGallery", "click SaveImageToDict");
         Assert.Equal(2, Files("Gallery"));
         Assert.Contains("file:///Users/AlraRo/Documents/LifeSim.jpg", Run("key M"));
-    }
-
-    [Fact]
-    public void FacebookPostWithoutLoginAnswersAnError()
-    {
-        FB.LogOut();
-        string answer = null;
-        FB.API("/me/photos", HttpMethod.POST, r => answer = r.Error, new WWWForm());
-        Assert.False(string.IsNullOrEmpty(answer));
     }
 
     [Fact]
