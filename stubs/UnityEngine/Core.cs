@@ -232,18 +232,17 @@ namespace UnityEngine
             return methods[(type, name, args)] = m;
         }
 
-        public static bool Send(MonoBehaviour b, string name, object arg = null)
+        internal static void Send(MonoBehaviour b, string name, object arg = null)
         {
             MethodInfo m = Method(b.GetType(), name, arg == null ? 0 : 1);
             if (m == null && arg != null) m = Method(b.GetType(), name, 0);
-            if (m == null) return false;
+            if (m == null) return;
             try
             {
                 object r = m.Invoke(b, m.GetParameters().Length == 0 ? null : new[] { arg });
                 if (r is IEnumerator e) StartCoroutine(b, e);
             }
             catch (TargetInvocationException e) { Debug.LogError(e.InnerException); }
-            return true;
         }
 
         internal static void Wake(MonoBehaviour b)
