@@ -9,7 +9,7 @@ using UnityEngine;
 namespace Facebook.Unity
 {
     public delegate void FacebookDelegate<T>(T result) where T : IResult;
-    public enum HttpMethod { GET, POST, DELETE }
+    public enum HttpMethod { POST }
 
     public interface IResult { string Error { get; } bool Cancelled { get; } string RawResult { get; } }
     public interface ILoginResult : IResult { }

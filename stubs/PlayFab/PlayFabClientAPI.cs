@@ -9,7 +9,7 @@ using PlayFab.ClientModels;
 namespace PlayFab.ClientModels
 {
     public class LoginWithCustomIDRequest { public string CustomId; public bool? CreateAccount; }
-    public class LoginResult { public string PlayFabId; public bool NewlyCreated; }
+    public class LoginResult { public string PlayFabId; }
     public class GetLeaderboardRequest { public string StatisticName; public int StartPosition; public int? MaxResultsCount; }
     public class GetLeaderboardResult { public List<PlayerLeaderboardEntry> Leaderboard; }
     public class PlayerLeaderboardEntry { public string PlayFabId, DisplayName; public int StatValue, Position; }
@@ -60,7 +60,7 @@ namespace PlayFab
                 PlayFabTitle.Statistics[id] = new Dictionary<string, int>();
             }
             PlayFabTitle.LoggedInId = PlayFabTitle.Accounts[request.CustomId];
-            ok?.Invoke(new LoginResult { PlayFabId = PlayFabTitle.LoggedInId, NewlyCreated = create });
+            ok?.Invoke(new LoginResult { PlayFabId = PlayFabTitle.LoggedInId });
         }
 
         // Leaderboard and title data are readable without a login here.

@@ -18,8 +18,8 @@ namespace UnityEngine
         public static int width = 540, height = 960;
     }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-    public enum KeyCode { None, Escape, Space, Return, A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z }
+    public enum TouchPhase { Began }
+    public enum KeyCode { M }
 
     public struct Touch
     {
@@ -185,7 +185,7 @@ namespace UnityEngine
         }
     }
 
-    public enum TextureFormat { RGB24, RGBA32, ARGB32 }
+    public enum TextureFormat { RGB24 }
 
     public class Texture : Object
     {

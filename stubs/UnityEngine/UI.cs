@@ -106,7 +106,6 @@ namespace UnityEngine.UI
 
     public class ScrollRect : UIBehaviour
     {
-        public RectTransform content;
         public float horizontalNormalizedPosition;
     }
 }
