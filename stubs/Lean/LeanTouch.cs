@@ -12,13 +12,12 @@ namespace Lean
         {
             foreach (var t in Input.touches)
                 if (t.phase == TouchPhase.Began)
-                    OnFingerDown?.Invoke(new LeanFinger { Index = t.fingerId, ScreenPosition = t.position });
+                    OnFingerDown?.Invoke(new LeanFinger { ScreenPosition = t.position });
         }
     }
 
     public class LeanFinger
     {
-        public int Index;
         public Vector2 ScreenPosition;
 
         // No UI raycaster here: a touch is never over the GUI.

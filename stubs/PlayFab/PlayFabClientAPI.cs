@@ -10,7 +10,7 @@ namespace PlayFab.ClientModels
 {
     public class LoginWithCustomIDRequest { public string CustomId; public bool? CreateAccount; }
     public class LoginResult { public string PlayFabId; }
-    public class GetLeaderboardRequest { public string StatisticName; public int StartPosition; public int? MaxResultsCount; }
+    public class GetLeaderboardRequest { public string StatisticName; public int? MaxResultsCount; }
     public class GetLeaderboardResult { public List<PlayerLeaderboardEntry> Leaderboard; }
     public class PlayerLeaderboardEntry { public string PlayFabId, DisplayName; public int StatValue, Position; }
     public class UpdatePlayerStatisticsRequest { public List<StatisticUpdate> Statistics; }
@@ -69,7 +69,7 @@ namespace PlayFab
             string name = request.StatisticName;
             var board = PlayFabTitle.Statistics.Where(p => p.Value.ContainsKey(name)).OrderByDescending(p => p.Value[name])
                 .Select((p, i) => new PlayerLeaderboardEntry { PlayFabId = p.Key, StatValue = p.Value[name], Position = i })
-                .Skip(request.StartPosition).Take(request.MaxResultsCount ?? 10).ToList();
+                .Take(request.MaxResultsCount ?? 10).ToList();
             ok?.Invoke(new GetLeaderboardResult { Leaderboard = board });
         }
 

@@ -23,7 +23,6 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId;
         public Vector2 position;
         public TouchPhase phase;
     }
@@ -40,7 +39,7 @@ namespace UnityEngine
         public static bool GetKeyDown(KeyCode key) => keys.Contains(key);
 
         // The host's side: input for the next frame.
-        public static void AddTouch(Vector2 position) => touchList.Add(new Touch { fingerId = touchList.Count, position = position, phase = TouchPhase.Began });
+        public static void AddTouch(Vector2 position) => touchList.Add(new Touch { position = position, phase = TouchPhase.Began });
         public static void PressKey(KeyCode key) => keys.Add(key);
         internal static void EndFrame() { touchList.Clear(); keys.Clear(); }
     }
@@ -69,8 +68,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider { get; internal set; }
-        public Vector3 point { get; internal set; }
-        public float distance { get; internal set; }
         public Transform transform => collider.transform;
     }
 
@@ -98,7 +95,7 @@ namespace UnityEngine
                 if (near <= far && near < best)
                 {
                     best = near;
-                    hit = new RaycastHit { collider = b, distance = near, point = ray.origin + ray.direction * near };
+                    hit = new RaycastHit { collider = b };
                 }
             }
             return hit.collider != null;
@@ -123,10 +120,7 @@ namespace UnityEngine
 
     public class ScriptableObject : Object { }
 
-    public struct AnimatorStateInfo
-    {
-        public float length;
-    }
+    public struct AnimatorStateInfo { }
 
     public class StateMachineBehaviour : ScriptableObject
     {
@@ -148,7 +142,7 @@ namespace UnityEngine
         {
             if (!isActiveAndEnabled || !states.TryGetValue(trigger, out State s)) return;
             Debug.Log("[Animator] " + name + " plays " + trigger);
-            var info = new AnimatorStateInfo { length = s.length };
+            var info = new AnimatorStateInfo();
             s.behaviour?.OnStateEnter(this, info, 0);
             Engine.After(s.length, () =>
             {
@@ -162,9 +156,7 @@ namespace UnityEngine
 
     public class AudioClip : Object
     {
-        public float length { get; private set; }
-        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream) =>
-            new AudioClip { name = name, length = (float)lengthSamples / frequency };
+        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream) => new AudioClip { name = name };
     }
 
     /// <summary>The speaker is a device: playing writes a log line.</summary>
@@ -261,13 +253,8 @@ namespace UnityEngine
     public static class Gizmos
     {
         public static Color color = Color.white;
-        public static readonly List<string> drawn = new List<string>();
-        public static void DrawSphere(Vector3 center, float radius)
-        {
-            string s = "[Gizmos] sphere at " + center + " radius " + radius + " " + color;
-            drawn.Add(s);
-            Debug.Log(s);
-        }
+        public static void DrawSphere(Vector3 center, float radius) =>
+            Debug.Log("[Gizmos] sphere at " + center + " radius " + radius + " " + color);
     }
 
     public class WWWForm
