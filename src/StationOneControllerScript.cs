@@ -11,7 +11,7 @@ public class StationOneControllerScript : MonoBehaviour
     public GameObject features;
     public Animator doorAnimator;
     public List<GameObject> configurations;
-    /// <summary>Hidden template; each bubble is a copy of it near its place.</summary>
+    /// <summary>Hidden template (tag Bubble, with its collider); each bubble is a copy of it near its place.</summary>
     public GameObject bubble;
     public int bubbleCount = 20;
     public float spread = 0.2f;
@@ -88,13 +88,6 @@ public class StationOneControllerScript : MonoBehaviour
         GameObject b = Instantiate(bubble);
         b.transform.SetParent(bubble.transform.parent, false);
         b.transform.localPosition = bubble.transform.localPosition + new Vector3(Random.Range(-spread, spread), Random.Range(-spread, spread), Random.Range(-spread, spread));
-        b.tag = "Bubble";
-        BoxCollider box = b.GetComponent<BoxCollider>();
-        if (box == null)
-        {
-            box = b.AddComponent<BoxCollider>();
-        }
-        box.enabled = true;
         b.SetActive(true);
         return b;
     }
