@@ -247,8 +247,10 @@ public class ARS1WasherGuiScript : GenericPanel
     public void SubmitButtonClicked()
     {
         // Needs more than two characters and the consent toggle. Otherwise the click does nothing.
+        // The submit button is hidden while the submission runs, so it is sent only once.
         if (eMailorPhone.text.Length > 2 && agreementToggle.isOn)
         {
+            submitButton.SetActive(false);
             PlayFabManager.instance.Login(eMailorPhone.text);
             StartCoroutine(waitAndPublishStats());
         }
@@ -256,19 +258,27 @@ public class ARS1WasherGuiScript : GenericPanel
     IEnumerator waitAndPublishStats()
     {
         // The email and stats are sent only after login. Both waits poll once per frame until the
-        // manager's flag turns true.
-        while (!PlayFabManager.instance.LoggedIn)
+        // manager's flag turns true, or a request fails: then the submit button shows again.
+        while (!PlayFabManager.instance.LoggedIn && !PlayFabManager.instance.RequestFailed)
         {
             Debug.Log("Waiting for login");
             yield return null;
         }
 
-        PlayFabManager.instance.UpdateEmail(eMailorPhone.text);
-        PlayFabManager.instance.StoreStats(finalScore);
-        while (!PlayFabManager.instance.publishedStats)
+        if (PlayFabManager.instance.LoggedIn)
+        {
+            PlayFabManager.instance.UpdateEmail(eMailorPhone.text);
+            PlayFabManager.instance.StoreStats(finalScore);
+        }
+        while (!PlayFabManager.instance.publishedStats && !PlayFabManager.instance.RequestFailed)
         {
             Debug.Log("Waiting for publish");
             yield return null;
+        }
+        if (PlayFabManager.instance.RequestFailed)
+        {
+            submitButton.SetActive(true);
+            yield break;
         }
 
         Debug.Log("COROUTINE FINISHED");

@@ -336,6 +336,12 @@ public class ARS2FridgeGuiPanel : GenericPanel
 
         FindSnapShot();
         snapShot.SaveTextureToGallery(tex);
+        // The previous screenshot and its preview sprite are released before they are replaced.
+        if (ScreenShot != null)
+        {
+            Destroy(cpImageFrame.sprite);
+            Destroy(ScreenShot);
+        }
         ScreenShot = tex;
 
 
@@ -362,33 +368,40 @@ public class ARS2FridgeGuiPanel : GenericPanel
     {
         System.Collections.Generic.List<string> permissions = new List<string>();
         permissions.Add("publish_actions");
-        // Login is asynchronous, so the upload below is sent without waiting for its result.
-        FB.LogInWithPublishPermissions(permissions, HandleResult);
-
-
-        if (AccessToken.CurrentAccessToken.Permissions.Contains("publish_actions"))
+        // Login is asynchronous, so the upload is sent from its callback, and only once the
+        // publish permission is granted.
+        FB.LogInWithPublishPermissions(permissions, loginResult =>
         {
-        }
+            HandleResult(loginResult);
 
-        // ScreenShot is only set after a screenshot has been taken; before that this line has
-        // nothing to encode.
-        byte[] screenshot = ScreenShot.EncodeToPNG();
-        WWWForm wwwForm = new WWWForm();
-        wwwForm.AddBinaryData("image", screenshot, "SoldetorLifeSimplified.png");
+            if (AccessToken.CurrentAccessToken == null || !AccessToken.CurrentAccessToken.Permissions.Contains("publish_actions"))
+            {
+                return;
+            }
 
-        FB.API("/me/photos", HttpMethod.POST, HandleResult, wwwForm);
+            // ScreenShot is only set after a screenshot has been taken; before that this line has
+            // nothing to encode.
+            byte[] screenshot = ScreenShot.EncodeToPNG();
+            WWWForm wwwForm = new WWWForm();
+            wwwForm.AddBinaryData("image", screenshot, "SoldetorLifeSimplified.png");
 
-        Debug.Log("Finished function");
+            FB.API("/me/photos", HttpMethod.POST, HandleResult, wwwForm);
+
+            Debug.Log("Finished function");
+        });
     }
 
     protected void HandleResult(IResult result)
     {
         if (result == null)
         {
+            Debug.LogError("Facebook gave no result");
+            return;
         }
 
         if (!String.IsNullOrEmpty(result.Error))
         {
+            Debug.LogError("Facebook error: " + result.Error);
         }
         else if (result.Cancelled)
         {

@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -50,7 +51,7 @@ public class GameManager : GenericFSM<GameState, GameEvents, GameManager>
         }
         Debug.Log("IN AWAKE GAME MANAGER");
         // The GUI scene is loaded only by the first manager; GUIManager.instance is used by every
-        // state callback and must exist before Start fires OnInit.
+        // state callback, so Start waits for it before firing OnInit.
         SceneManager.LoadScene("GUI_SCENE", LoadSceneMode.Additive);
             DontDestroyOnLoad(gameObject);
             Ins = this;
@@ -383,11 +384,15 @@ public class GameManager : GenericFSM<GameState, GameEvents, GameManager>
     }
 
     // Use this for initialization
-    private void Start()
+    private IEnumerator Start()
     {
         DontDestroyOnLoad(this);
-        // Runs after Awake has built the state table and GUI_SCENE has been requested, so the main
-        // menu enter callbacks see a ready FSM.
+        // Runs after Awake has built the state table and requested GUI_SCENE, which may finish
+        // loading only in a later frame; the main menu enter callbacks need its GUIManager.
+        while (GUIManager.instance == null)
+        {
+            yield return null;
+        }
         InvokeEvent(GameEvents.OnInit);
     }
 

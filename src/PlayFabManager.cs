@@ -21,6 +21,8 @@ public class PlayFabManager : MonoBehaviour
     public string getResultScores = "";
     public bool LoggedIn;
     public bool publishedStats;
+    // Set by any failed request; a new login clears it.
+    public bool RequestFailed;
 
     void Awake()
     {
@@ -65,6 +67,7 @@ public class PlayFabManager : MonoBehaviour
     public void Login(string customId)
     {
         LoggedIn = false;
+        RequestFailed = false;
         PlayFabClientAPI.LoginWithCustomID(new LoginWithCustomIDRequest { CustomId = customId, CreateAccount = true }, result =>
         {
             LoggedIn = true;
@@ -92,6 +95,7 @@ public class PlayFabManager : MonoBehaviour
 
     void OnError(PlayFabError error)
     {
+        RequestFailed = true;
         Debug.LogError(error.GenerateErrorReport());
     }
 }

@@ -46,9 +46,9 @@ public class SimpleTouchScript : MonoBehaviour {
 
 	void Update()
 		{
-		// Mouse and touch are both checked, so on a device that emulates mouse from touch one tap
-		// can be handled twice.
-		if ( Input.GetMouseButtonDown(0 ) )
+		// The mouse counts only when no touch is down, as a device that emulates mouse from touch
+		// reports each tap both ways.
+		if ( Input.touchCount == 0 && Input.GetMouseButtonDown(0 ) )
 		{
 			Ray raycast = RaycastCamera.ScreenPointToRay( Input.mousePosition );
 			RaycastHit raycastHit;

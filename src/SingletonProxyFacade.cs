@@ -166,11 +166,14 @@ public class SingletonProxyFacade {
         {
             lock (_lock)
             {
-                _isLoaded = false;
-                // OnDestroy on any instance clears the static reference, even when that instance
-                // was a rejected duplicate.
-                _instance = null;
-                _destroyed = true;
+                // Only the registered instance clears the static state; a rejected duplicate
+                // leaves the live one in place.
+                if (_instance == this)
+                {
+                    _isLoaded = false;
+                    _instance = null;
+                    _destroyed = true;
+                }
             }
             SingletonProxyFacade.ALIVE_SINGLETON_LIST.Remove(this);
         }

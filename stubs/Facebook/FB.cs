@@ -1,4 +1,4 @@
-// Stand-in for the Facebook SDK and its server: login grants what it asks; photos go under persistentDataPath/Facebook.
+// Stand-in for the Facebook SDK and its server: login grants what it asks on the next frame; photos go under persistentDataPath/Facebook.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -46,8 +46,12 @@ namespace Facebook.Unity
         public static void LogInWithPublishPermissions(IEnumerable<string> permissions, FacebookDelegate<ILoginResult> callback)
         {
             var granted = (permissions ?? new string[0]).ToList();
-            AccessToken.CurrentAccessToken = new AccessToken { Permissions = granted };
-            Answer("login", callback, JsonConvert.SerializeObject(new { granted }));
+            // The login dialog answers on the next frame, never within the call.
+            Engine.After(0, () =>
+            {
+                AccessToken.CurrentAccessToken = new AccessToken { Permissions = granted };
+                Answer("login", callback, JsonConvert.SerializeObject(new { granted }));
+            });
         }
 
         public static void API(string query, HttpMethod method, FacebookDelegate<IGraphResult> callback, WWWForm formData = null)

@@ -33,9 +33,10 @@ namespace UnityEngine
         static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
         public static Touch[] touches => touchList.ToArray();
         public static int touchCount => touchList.Count;
-        // The host gives touches, not mouse clicks.
-        public static Vector3 mousePosition => Vector3.zero;
-        public static bool GetMouseButtonDown(int button) => false;
+        // A touch that begins also reports as the left mouse button, as Unity does by default
+        // (simulateMouseWithTouches).
+        public static Vector3 mousePosition => touchList.Count > 0 ? touchList[0].position : Vector3.zero;
+        public static bool GetMouseButtonDown(int button) => button == 0 && touchList.Any(t => t.phase == TouchPhase.Began);
         public static bool GetKeyDown(KeyCode key) => keys.Contains(key);
 
         // The host's side: input for the next frame.

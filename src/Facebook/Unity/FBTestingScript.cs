@@ -72,8 +72,8 @@ namespace Facebook.Unity
 
         public void NewShare()
         {
-            // CurrentAccessToken needs a completed login before this runs.
-            if (AccessToken.CurrentAccessToken.Permissions.Contains("publish_actions"))
+            // CurrentAccessToken is null until a login has completed.
+            if (AccessToken.CurrentAccessToken != null && AccessToken.CurrentAccessToken.Permissions.Contains("publish_actions"))
             {
                 debugText.text = "have publish actions\n" + debugText.text;
             }
@@ -93,11 +93,14 @@ namespace Facebook.Unity
         }
 
         /// <summary>
-        /// Waits 5 seconds so the login started in NewPublishWay can finish before posting.
+        /// Waits until the login started in NewPublishWay has finished before posting.
         /// </summary>
         public IEnumerator NewShareIE()
         {
-            yield return new WaitForSeconds(5);
+            while (!FB.IsLoggedIn)
+            {
+                yield return null;
+            }
             if (AccessToken.CurrentAccessToken.Permissions.Contains("publish_actions"))
             {
                 debugText.text = "have publish actions\n" + debugText.text;
@@ -165,6 +168,7 @@ namespace Facebook.Unity
             if (result == null)
             {
                 debugText.text = "Result is NULL?\n" + debugText.text;
+                return;
             }
 
 
@@ -202,8 +206,7 @@ namespace Facebook.Unity
 
         public void NewPublishWay()
         {
-            // Login and post both start here; the post only relies on the fixed delay inside
-            // NewShareIE.
+            // Login and post both start here; NewShareIE posts once the login has finished.
             CallFBLogin();
             StartCoroutine(NewShareIE());
         }
