@@ -222,13 +222,13 @@ public class ARS1WasherGuiScript : GenericPanel
                     // Cleared before the coroutine starts, so results are shown only once per
                     // game.
                     playingGame = false;
-                    StartCoroutine(StopGameShowResulsts());
+                    StartCoroutine(StopGameShowResults());
                 }
             }
         }
     }
 
-    IEnumerator StopGameShowResulsts()
+    IEnumerator StopGameShowResults()
     {
         BubbleGameFinished();
         yield return new WaitForSeconds(2);

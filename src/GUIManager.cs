@@ -66,7 +66,7 @@ public class GUIManager : MonoBehaviour
 
     }
 
-    public void ShowPreCatalgue(bool toggle)
+    public void ShowPreCatalogue(bool toggle)
     {
 
         if( toggle )
@@ -150,7 +150,7 @@ public class GUIManager : MonoBehaviour
         instructionScreenPanel.HidePanel();
     }
 
-    public void ShowFirdgePanel()
+    public void ShowFridgePanel()
     {
         fridgePanel.ShowPanel();
         // The stored placement is loaded each time the fridge panel opens.
@@ -201,7 +201,7 @@ public class GUIManager : MonoBehaviour
 /// </summary>
 public class PanelManagerFacade
 {
-    public static List<PanelManagerInterface> LOADED_PANNELS = new List<PanelManagerInterface>();
+    public static List<PanelManagerInterface> LOADED_PANELS = new List<PanelManagerInterface>();
 }
 
 /// <summary>
@@ -224,12 +224,12 @@ public abstract class GenericPanel : MonoBehaviour, PanelManagerInterface
     public virtual void Initialize()
     {
         // A panel is only listed once Initialize is called, but it is removed on every destroy.
-        PanelManagerFacade.LOADED_PANNELS.Add(this);
+        PanelManagerFacade.LOADED_PANELS.Add(this);
     }
 
     public virtual void OnDestroy()
     {
-        PanelManagerFacade.LOADED_PANNELS.Remove(this);
+        PanelManagerFacade.LOADED_PANELS.Remove(this);
     }
 
     public virtual void BackButtonExit()

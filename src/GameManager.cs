@@ -240,7 +240,7 @@ public class GameManager : GenericFSM<GameState, GameEvents, GameManager>
 
     private void VanSimulationEnter()
     {
-        GUIManager.instance.ShowFirdgePanel();
+        GUIManager.instance.ShowFridgePanel();
         GUIManager.instance.ShowPhotoIcon();
     }
 
@@ -259,19 +259,19 @@ public class GameManager : GenericFSM<GameState, GameEvents, GameManager>
 
     private void S2FridgeEnter()
     {
-        GUIManager.instance.ShowFirdgePanel();
+        GUIManager.instance.ShowFridgePanel();
 
     }
 
     private void OnProductCatalogueEnter()
     {
-        GUIManager.instance.ShowPreCatalgue(true);
+        GUIManager.instance.ShowPreCatalogue(true);
     }
 
     private void OnProductCatalogueExit()
     {
         GUIManager.instance.HideInstructionScreen();
-        GUIManager.instance.ShowPreCatalgue(false);
+        GUIManager.instance.ShowPreCatalogue(false);
         GUIManager.instance.HideProductBrowsingPanel();
     }
 
