@@ -108,7 +108,7 @@ public class ARS1WasherGuiScript : GenericPanel
          // which reads PlayFabManager's leaderboard and result text.
          PlayFabManager.instance.GetStats();
         stationController = getStationController();
-        stationController.OpenFridge();
+        stationController.OpenDoor();
         stationController.HideFeatures();
 
 		PrepareSceneForBubble (true);
@@ -213,17 +213,15 @@ public class ARS1WasherGuiScript : GenericPanel
     {
         if (playingGame)
         {
-            {
-                float timee = Time.time - bubbleStartTime;
-                timerImg.fillAmount = UtilityScript.Remap(timee, 0, bubbleGameDuration, 0, 1);
+            float elapsed = Time.time - bubbleStartTime;
+            timerImg.fillAmount = UtilityScript.Remap(elapsed, 0, bubbleGameDuration, 0, 1);
 
-                if (timee >= bubbleGameDuration)
-                {
-                    // Cleared before the coroutine starts, so results are shown only once per
-                    // game.
-                    playingGame = false;
-                    StartCoroutine(StopGameShowResults());
-                }
+            if (elapsed >= bubbleGameDuration)
+            {
+                // Cleared before the coroutine starts, so results are shown only once per
+                // game.
+                playingGame = false;
+                StartCoroutine(StopGameShowResults());
             }
         }
     }

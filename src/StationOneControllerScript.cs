@@ -38,7 +38,7 @@ public class StationOneControllerScript : MonoBehaviour
         features.SetActive(false);
     }
 
-    public void OpenFridge()
+    public void OpenDoor()
     {
         doorAnimator.SetTrigger("Open");
         Debug.Log("Dishwasher door opening");
