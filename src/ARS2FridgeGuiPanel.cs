@@ -135,7 +135,7 @@ public class ARS2FridgeGuiPanel : GenericPanel
             else
             {
                 Debug.Log("AUDIO TESTING - ShowPhotoIcon");
-                stationController.GetComponent<StationTwoController>().HideAllEnv();
+                stationController.HideAllEnv();
                 WhiteDots();
                 // The van button always shows its first sprite here, whatever environmentID holds.
                 HomeButton.GetComponent<Image>().sprite = VanEnvButtons[0];
@@ -366,7 +366,7 @@ public class ARS2FridgeGuiPanel : GenericPanel
 
     public void PostToFacebook()
     {
-        System.Collections.Generic.List<string> permissions = new List<string>();
+        List<string> permissions = new List<string>();
         permissions.Add("publish_actions");
         // Login is asynchronous, so the upload is sent from its callback, and only once the
         // publish permission is granted.

@@ -57,8 +57,7 @@ public class ARS3KitchenGuiScript : GenericPanel {
     {
         // The upper bound of int Random.Range is excluded, so codes run from 100000 to 999998,
         // always six digits.
-        int r = Random.Range(100000, 999999);
-        cuponText.text = r.ToString();
+        cuponText.text = Random.Range(100000, 999999).ToString();
         StopCookingPanel.SetActive(toggle);
         // The buttons are enabled again on every call, including when the panel is being hidden.
         EnableButtons();

@@ -89,7 +89,7 @@ public class CookingStep
             if (instantiateMe)
             {
                 Debug.Log("spawningPos :" + propSpawnPosition.position);
-                myPropInstance = MonoBehaviour.Instantiate(myPropPrefab, propSpawnPosition.position, Quaternion.identity); ;
+                myPropInstance = MonoBehaviour.Instantiate(myPropPrefab, propSpawnPosition.position, Quaternion.identity);
                 Debug.Log("instantianting prop; " + myPropPrefab.name);
                 myPropInstance.SetActive(true);
                 myPropInstance.transform.SetParent(propSpawnPosition);
@@ -107,9 +107,9 @@ public class CookingStep
             }
             // The prop is looked up on the root first, then in children. The lines below
             // dereference myProp.
-            myProp = myPropInstance.GetComponent(typeof(PropParent)) as PropParent;
+            myProp = myPropInstance.GetComponent<PropParent>();
             if (myProp == null) {
-                myProp = myPropInstance.GetComponentInChildren(typeof(PropParent)) as PropParent;
+                myProp = myPropInstance.GetComponentInChildren<PropParent>();
             }
             if (myProp == null) {
                 Debug.Log("------------------------------ Find PropPArent ---------------------------------");

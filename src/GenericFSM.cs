@@ -129,8 +129,7 @@ public abstract class GenericFSM<TState,TStateEvent,T> : Singleton<T>, GenericFS
     {
         // Every enum value gets an empty state up front, so GetFSMState never returns null for a
         // valid TState and InitFSM can add transitions to any state.
-        var tmp = Enum.GetValues(typeof (TState));
-        foreach (var k in tmp)
+        foreach (var k in Enum.GetValues(typeof (TState)))
         {
             states.Add((TState) k, new FSMState());
         }
@@ -250,8 +249,7 @@ public abstract class GenericFSM<TState,TStateEvent,T> : Singleton<T>, GenericFS
 
     public string[] GetEvents( ) {
         // Each enum value is turned to its name by concatenating with an empty string.
-        String[] q = (from object i in Enum.GetValues(typeof(TStateEvent)) select i + "").ToArray();
-        return q;
+        return (from object i in Enum.GetValues(typeof(TStateEvent)) select i + "").ToArray();
     }
 
     public string GetState(    ) { return currentState.ToString(); }
