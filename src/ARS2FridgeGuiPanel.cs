@@ -69,7 +69,7 @@ public class ARS2FridgeGuiPanel : GenericPanel
         Debug.Log("DATA PATH" + Application.dataPath);
     }
 
-    // Update is called once per fram2e
+    // Update is called once per frame
     void Update()
     {
 

@@ -49,7 +49,7 @@ using Newtonsoft.Json;
 public static class GenericFSMConfiguration
 {
     /// <summary>
-    /// Neither flag is read in the code shown.
+    /// Neither flag is read by the state machine.
     /// </summary>
     public static bool NO_ERROR_LOGGING;
     public static bool NO_GENERAL_LOGGING = true;

@@ -103,7 +103,7 @@ public class SingletonProxyFacade {
         }
 
         /// <summary>
-        /// For the temporalparialopt. If we are destroyed...
+        /// Set when the registered instance is destroyed; Instance then logs an error.
         /// </summary>
         private static bool _destroyed = false;
 
