@@ -237,14 +237,14 @@ public abstract class GenericFSM<TState,TStateEvent,T> : Singleton<T>, GenericFS
 
     public string GetFSMName(  ) { return typeof( T ).Name; }
     public string[] GetStates( ) {
-        String[] q = new String[this.states.Count];
+        String[] names = new String[this.states.Count];
         int i = 0;
         // Order follows the dictionary keys, filled in enum value order by Init.
         foreach (TState state in states.Keys)
         {
-            q[i++] = state.ToString();
+            names[i++] = state.ToString();
         }
-        return q;
+        return names;
     }
 
     public string[] GetEvents( ) {
